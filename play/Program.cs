@@ -62,7 +62,7 @@ public static class Program
 					return string.Concat(Engine.drawn.Select(d => d + "\n")) + string.Concat(Engine.objects.Select(Describe));
 			}
 		}
-		catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+		catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
 		{
 		}
 		return Usage + "\n";

@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		public class Timer
+		internal class Timer
 		{
 			public MonoBehaviour script;
 
