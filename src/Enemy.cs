@@ -250,6 +250,11 @@ public virtual void  Update (){
 				curState = enemyState.run;
 			}
 		}
+		// Leaving attack gives back the speed Awake set and lets the next attack play again.
+		if(curState != enemyState.attack && played) {
+			maxVelocity = 1;
+			played = false;
+		}
 		switch(curState){
 
 		

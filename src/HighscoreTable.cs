@@ -126,7 +126,7 @@ public class HighscoreTable : MonoBehaviour
 			// pulse.
 			if (index == 0)
 			{
-				GUI.color = new Color(205f, 255f, 0f, 255f);
+				GUI.color = new Color(205f / 255f, 1f, 0f, 1f);
 			}
 			else if (index == this.newScorePosition)
 			{

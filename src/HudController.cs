@@ -96,7 +96,6 @@ public class HudController : MonoBehaviour
 		float scaleX = (float)Screen.width / this.native_width;
 		float scaleY = (float)Screen.height / this.native_height;
 		GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(scaleX, scaleY, 1f));
-		int touchIndex = default(int);
 		float alpha = this.GUIalpha;
 		Color color = GUI.color;
 		GUI.color = new Color(color.r, color.g, color.b, alpha);
@@ -132,21 +131,16 @@ public class HudController : MonoBehaviour
 		GUI.Box(new Rect(this.topRight.offset.x + this.weapon.offset.x, this.topRight.offset.y + this.weapon.offset.y, (float)this.weapon.texture.width, (float)this.weapon.texture.height), this.weapon.texture, this.noGuiStyle);
 		if (GUI.Button(new Rect(this.topRight.offset.x + this.swap.offset.x, this.topRight.offset.y + this.swap.offset.y, (float)this.swap.texture.width, (float)this.swap.texture.height), this.swap.texture, this.noGuiStyle))
 		{
-			touchIndex = 0;
-			while (touchIndex < Input.touchCount)
+			// Swapping is ignored while paused.
+			if (!this.isPaused)
 			{
-				// Swapping is ignored while paused.
-				if (!this.isPaused)
-				{
-					// Alternates between the two offsets. Any other offset snaps to weapon1Offset.
-					this.weapon.offset = ((!(this.weapon.offset == this.weapon1Offset)) ? this.weapon1Offset : this.weapon2Offset);
-					this.swap.nextTexture();
-					this.weapon.nextTexture();
-					// Both notifications go out so the active and holstered weapons stay opposite.
-					NotificationCenter.DefaultCenter().PostNotification(this, "SwapWeapon");
-					NotificationCenter.DefaultCenter().PostNotification(this, "SwapHolsteredWeapon");
-				}
-				touchIndex++;
+				// Alternates between the two offsets. Any other offset snaps to weapon1Offset.
+				this.weapon.offset = ((!(this.weapon.offset == this.weapon1Offset)) ? this.weapon1Offset : this.weapon2Offset);
+				this.swap.nextTexture();
+				this.weapon.nextTexture();
+				// Both notifications go out so the active and holstered weapons stay opposite.
+				NotificationCenter.DefaultCenter().PostNotification(this, "SwapWeapon");
+				NotificationCenter.DefaultCenter().PostNotification(this, "SwapHolsteredWeapon");
 			}
 		}
 	}

@@ -126,7 +126,7 @@ public class GameTests
 	public void HighscoreTablePlacesAFinishedGame()
 	{
 		Load("highscores");
-		Assert.Equal("Box 436,235 220x40 Ace Runner alpha 255", Drawn("Ace Runner"));
+		Assert.Equal("Box 436,235 220x40 Ace Runner alpha 1", Drawn("Ace Runner"));
 		Load("game");
 		Run("send Enemy1 ApplyDamage 1", "wait 1", "click 52 52", "wait 0.07", "click 1080 710", "wait 0.07", "click 1080 490", "wait 0.07");
 		Run("click 740 510", "wait 0.07", "type Grace", "wait 0.07");
@@ -149,8 +149,15 @@ public class GameTests
 		Vector3 paused = enemy.transform.position;
 		Run("wait 2");
 		Assert.Equal(paused, enemy.transform.position);
-		Run("click 52 52", "wait 50");
+		Run("click 52 52", "wait 25");
 		Assert.Equal(enemyState.attack, enemy.curState);
+		Vector3 attacking = enemy.transform.position;
+		GameObject.Find("Player").transform.position = attacking + new Vector3(5f, 0f, 0f);
+		Run("wait 2");
+		Assert.True(Vector3.Distance(attacking, enemy.transform.position) > 0.5f);
+		Run("wait 25");
+		Assert.Equal(enemyState.attack, enemy.curState);
+		Assert.Equal(new[] { "attack" }, Playing("Enemy2"));
 		Assert.Equal(0, Find<Health>("Player").currentHealth());
 		Assert.EndsWith(" game over alpha 1", Drawn("Round 1 game over"));
 		Run("send Enemy1 ApplyDamage 1", "wait 0.4");
@@ -189,7 +196,7 @@ public class GameTests
 		Assert.True(holster.gun1.active && !holster.gun2.active);
 		Run("click 1178 62", "wait 0.07");
 		Assert.True(!holster.gun1.active && holster.gun2.active);
-		Run("click 1178 62", "wait 0.07");
+		Run("touch 100 650", "click 1178 62", "wait 0.07");
 		Assert.True(holster.gun1.active && !holster.gun2.active);
 	}
 
