@@ -1,6 +1,5 @@
 using PreviewLabs;
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using PlayerPrefs = PreviewLabs.PlayerPrefs;
 
@@ -113,7 +112,7 @@ public class HighscoreTable : MonoBehaviour
 		if (obj != null)
 		{
 			this.names[this.newScorePosition] = obj.text;
-			PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.beginning, this.newScorePosition), "name"), this.names[this.newScorePosition]);
+			PlayerPrefs.SetString(this.beginning + this.newScorePosition + "name", this.names[this.newScorePosition]);
 			this.enteredName = true;
 		}
 		for (int index = 0; index < this.numHighscores; index++)
@@ -150,29 +149,29 @@ public class HighscoreTable : MonoBehaviour
 	{
 		for (int i = 0; i < this.numHighscores; i++)
 		{
-			if (!PlayerPrefs.HasKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.beginning, i), "rounds")))
+			if (!PlayerPrefs.HasKey(this.beginning + i + "rounds"))
 			{
-				PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.beginning, i), "rounds"), this.rounds[i]);
+				PlayerPrefs.SetInt(this.beginning + i + "rounds", this.rounds[i]);
 			}
 			else
 			{
-				this.rounds[i] = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.beginning, i), "rounds"));
+				this.rounds[i] = PlayerPrefs.GetInt(this.beginning + i + "rounds");
 			}
-			if (!PlayerPrefs.HasKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.beginning, i), "kills")))
+			if (!PlayerPrefs.HasKey(this.beginning + i + "kills"))
 			{
-				PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.beginning, i), "kills"), this.kills[i]);
-			}
-			else
-			{
-				this.kills[i] = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.beginning, i), "kills"));
-			}
-			if (!PlayerPrefs.HasKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.beginning, i), "name")))
-			{
-				PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.beginning, i), "name"), this.names[i]);
+				PlayerPrefs.SetInt(this.beginning + i + "kills", this.kills[i]);
 			}
 			else
 			{
-				this.names[i] = PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.beginning, i), "name"));
+				this.kills[i] = PlayerPrefs.GetInt(this.beginning + i + "kills");
+			}
+			if (!PlayerPrefs.HasKey(this.beginning + i + "name"))
+			{
+				PlayerPrefs.SetString(this.beginning + i + "name", this.names[i]);
+			}
+			else
+			{
+				this.names[i] = PlayerPrefs.GetString(this.beginning + i + "name");
 			}
 		}
 	}
@@ -209,15 +208,15 @@ public class HighscoreTable : MonoBehaviour
 				{
 					if (i == this.newScorePosition)
 					{
-						PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.beginning, i), "name"), this.inputName);
-						PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.beginning, i), "rounds"), gameState.GetRoundsWon());
-						PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.beginning, i), "kills"), gameState.GetEnemyScoreTotal());
+						PlayerPrefs.SetString(this.beginning + i + "name", this.inputName);
+						PlayerPrefs.SetInt(this.beginning + i + "rounds", gameState.GetRoundsWon());
+						PlayerPrefs.SetInt(this.beginning + i + "kills", gameState.GetEnemyScoreTotal());
 					}
 					else
 					{
-						PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.beginning, i), "name"), this.names[i - 1]);
-						PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.beginning, i), "rounds"), this.rounds[i - 1]);
-						PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.beginning, i), "kills"), this.kills[i - 1]);
+						PlayerPrefs.SetString(this.beginning + i + "name", this.names[i - 1]);
+						PlayerPrefs.SetInt(this.beginning + i + "rounds", this.rounds[i - 1]);
+						PlayerPrefs.SetInt(this.beginning + i + "kills", this.kills[i - 1]);
 					}
 				}
 			}

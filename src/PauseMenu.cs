@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -125,7 +124,7 @@ public class PauseMenu : MonoBehaviour
 		else
 		{
 			// Reached when confirming with an empty or unknown choice.
-			Debug.Log(RuntimeServices.op_Addition(this.name, ": no valid menu chosen"));
+			Debug.Log(this.name + ": no valid menu chosen");
 		}
 	}
 }
