@@ -71,15 +71,15 @@ public class BackgroundOverlay : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		float scaleX = (float)Screen.width / this.native_width;
-		float scaleY = (float)Screen.height / this.native_height;
+		float scaleX = Screen.width / this.native_width;
+		float scaleY = Screen.height / this.native_height;
 		GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(scaleX, scaleY, 1f));
 		float alpha = this.GUIalpha;
 		Color color = GUI.color;
 		GUI.color = new Color(color.r, color.g, color.b, alpha);
 		// Offset marks the texture's bottom-right corner. An offset of (300,800) with a 200x200
 		// texture draws at (100,600).
-		GUI.Box(new Rect(this.location.offset.x + this.background.offset.x - (float)this.background.texture.width, this.location.offset.y + this.background.offset.y - (float)this.background.texture.height, (float)this.background.texture.width, (float)this.background.texture.height), this.background.texture, this.noGuiStyle);
+		GUI.Box(new Rect(this.location.offset.x + this.background.offset.x - this.background.texture.width, this.location.offset.y + this.background.offset.y - this.background.texture.height, this.background.texture.width, this.background.texture.height), this.background.texture, this.noGuiStyle);
 	}
 
 	public virtual void Main()

@@ -64,7 +64,7 @@ public class GameState : MonoBehaviour
 	{
 		if (this.displayRender)
 		{
-			GUI.Label(new Rect((float)(Screen.width / 2 - 50), 100f, 100f, 20f), "Round " + this.round + this.outcome, null);
+			GUI.Label(new Rect(Screen.width / 2 - 50, 100f, 100f, 20f), "Round " + this.round + this.outcome, null);
 		}
 	}
 

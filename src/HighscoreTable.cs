@@ -65,7 +65,7 @@ public class HighscoreTable : MonoBehaviour
 	public virtual void Start()
 	{
 		this.gameStateObj = GameObject.FindWithTag("GameController");
-		this.center = new Vector2((float)(Screen.width / 2), (float)(Screen.height / 2));
+		this.center = new Vector2(Screen.width / 2, Screen.height / 2);
 		// All three columns move up by 40 together, so the rows stay aligned.
 		this.namesOffset -= new Vector2(0f, 40f);
 		this.roundsOffset -= new Vector2(0f, 40f);
@@ -85,7 +85,7 @@ public class HighscoreTable : MonoBehaviour
 
 	public virtual void Update()
 	{
-		this.center = new Vector2((float)(Screen.width / 2), (float)(Screen.height / 2));
+		this.center = new Vector2(Screen.width / 2, Screen.height / 2);
 		// PingPong gives 0..0.5, halving gives 0..0.25, and adding 0.5 gives 0.5..0.75. At time
 		// 0.1: PingPong(0.2) = 0.2, then 0.1, then 0.6 grey.
 		this.pulseNum = Mathf.PingPong(Time.time * 2f, this.maximum);
@@ -118,8 +118,8 @@ public class HighscoreTable : MonoBehaviour
 		for (int index = 0; index < this.numHighscores; index++)
 		{
 			// Layout is authored for 1280x820. A 2560x1640 screen gives a scale of 2 on both axes.
-			float scaleX = (float)Screen.width / this.native_width;
-			float scaleY = (float)Screen.height / this.native_height;
+			float scaleX = Screen.width / this.native_width;
+			float scaleY = Screen.height / this.native_height;
 			GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(scaleX, scaleY, 1f));
 			// Row 0 keeps its own colour even when the new score lands there. Only rows below it
 			// pulse.
@@ -135,9 +135,9 @@ public class HighscoreTable : MonoBehaviour
 			{
 				GUI.color = new Color(1f, 1f, 1f, 1f);
 			}
-			GUI.Box(new Rect(this.center.x + this.namesOffset.x, this.center.y + this.namesOffset.y + (float)index * this.heightOffset, 220f, 40f), this.names[index], this.textGuiStyle);
-			GUI.Box(new Rect(this.center.x + this.roundsOffset.x, this.center.y + this.roundsOffset.y + (float)index * this.heightOffset, 100f, 40f), this.rounds[index].ToString(), this.textGuiStyle);
-			GUI.Box(new Rect(this.center.x + this.killsOffset.x, this.center.y + this.killsOffset.y + (float)index * this.heightOffset, 100f, 40f), this.kills[index].ToString(), this.textGuiStyle);
+			GUI.Box(new Rect(this.center.x + this.namesOffset.x, this.center.y + this.namesOffset.y + index * this.heightOffset, 220f, 40f), this.names[index], this.textGuiStyle);
+			GUI.Box(new Rect(this.center.x + this.roundsOffset.x, this.center.y + this.roundsOffset.y + index * this.heightOffset, 100f, 40f), this.rounds[index].ToString(), this.textGuiStyle);
+			GUI.Box(new Rect(this.center.x + this.killsOffset.x, this.center.y + this.killsOffset.y + index * this.heightOffset, 100f, 40f), this.kills[index].ToString(), this.textGuiStyle);
 		}
 	}
 

@@ -93,13 +93,13 @@ public class HudController : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		float scaleX = (float)Screen.width / this.native_width;
-		float scaleY = (float)Screen.height / this.native_height;
+		float scaleX = Screen.width / this.native_width;
+		float scaleY = Screen.height / this.native_height;
 		GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(scaleX, scaleY, 1f));
 		float alpha = this.GUIalpha;
 		Color color = GUI.color;
 		GUI.color = new Color(color.r, color.g, color.b, alpha);
-		if (GUI.Button(new Rect(this.pauseBtn.offset.x, this.pauseBtn.offset.y, (float)this.pauseBtn.texture.width, (float)this.pauseBtn.texture.height), this.pauseBtn.texture, this.noGuiStyle))
+		if (GUI.Button(new Rect(this.pauseBtn.offset.x, this.pauseBtn.offset.y, this.pauseBtn.texture.width, this.pauseBtn.texture.height), this.pauseBtn.texture, this.noGuiStyle))
 		{
 			// The button toggles. The first press posts Pause and dims, and the second press posts
 			// Unpause.
@@ -115,21 +115,21 @@ public class HudController : MonoBehaviour
 				NotificationCenter.DefaultCenter().PostNotification(this, "Unpause");
 			}
 		}
-		GUI.Box(new Rect(this.health.offset.x, this.health.offset.y, (float)this.health.texture.width, (float)this.health.texture.height), this.health.texture, this.noGuiStyle);
-		GUI.Box(new Rect(this.timer.offset.x, this.timer.offset.y, (float)this.timer.texture.width, (float)this.timer.texture.height), this.timer.texture, this.noGuiStyle);
-		GUI.Box(new Rect(this.timer.offsetLEnd.x, this.timer.offsetLEnd.y, (float)this.timer.textureLEnd.width, (float)this.timer.textureLEnd.height), this.timer.textureLEnd, this.noGuiStyle);
+		GUI.Box(new Rect(this.health.offset.x, this.health.offset.y, this.health.texture.width, this.health.texture.height), this.health.texture, this.noGuiStyle);
+		GUI.Box(new Rect(this.timer.offset.x, this.timer.offset.y, this.timer.texture.width, this.timer.texture.height), this.timer.texture, this.noGuiStyle);
+		GUI.Box(new Rect(this.timer.offsetLEnd.x, this.timer.offsetLEnd.y, this.timer.textureLEnd.width, this.timer.textureLEnd.height), this.timer.textureLEnd, this.noGuiStyle);
 		// Bar width is timer percent times desiredWidth, capped at the screen width. At 0.5 with
 		// desiredWidth 400 it is 200 wide.
-		GUI.DrawTexture(new Rect(this.timer.offsetCenter.x, this.timer.offsetCenter.y, Mathf.Clamp(this.timer.timerPerct * this.timer.desiredWidth, 0f, (float)Screen.width), (float)this.timer.textureCenter.height), this.timer.textureCenter, ScaleMode.StretchToFill, true);
+		GUI.DrawTexture(new Rect(this.timer.offsetCenter.x, this.timer.offsetCenter.y, Mathf.Clamp(this.timer.timerPerct * this.timer.desiredWidth, 0f, Screen.width), this.timer.textureCenter.height), this.timer.textureCenter, ScaleMode.StretchToFill, true);
 		// The right cap follows the unclamped bar end, e.g. offsetREnd.x + 200 in the example
 		// above.
-		GUI.Box(new Rect(this.timer.offsetREnd.x + this.timer.timerPerct * this.timer.desiredWidth, this.timer.offsetREnd.y, (float)this.timer.textureREnd.width, (float)this.timer.textureREnd.height), this.timer.textureREnd, this.noGuiStyle);
-		GUI.Box(new Rect(this.kill.offset.x, this.kill.offset.y, (float)this.kill.texture.width, (float)this.kill.texture.height), this.kill.texture, this.noGuiStyle);
+		GUI.Box(new Rect(this.timer.offsetREnd.x + this.timer.timerPerct * this.timer.desiredWidth, this.timer.offsetREnd.y, this.timer.textureREnd.width, this.timer.textureREnd.height), this.timer.textureREnd, this.noGuiStyle);
+		GUI.Box(new Rect(this.kill.offset.x, this.kill.offset.y, this.kill.texture.width, this.kill.texture.height), this.kill.texture, this.noGuiStyle);
 		// Padded to four digits, so 7 shows as "0007". Counts above 9999 just widen.
 		GUI.Label(new Rect(this.kill.offset.x + this.killTextOffset.x, this.kill.offset.y + this.killTextOffset.y, 100f, 20f), this.enemyKilled.ToString("D4"), this.noGuiStyle);
 		// Weapon and swap icons are placed relative to the top-right anchor refreshed each Update.
-		GUI.Box(new Rect(this.topRight.offset.x + this.weapon.offset.x, this.topRight.offset.y + this.weapon.offset.y, (float)this.weapon.texture.width, (float)this.weapon.texture.height), this.weapon.texture, this.noGuiStyle);
-		if (GUI.Button(new Rect(this.topRight.offset.x + this.swap.offset.x, this.topRight.offset.y + this.swap.offset.y, (float)this.swap.texture.width, (float)this.swap.texture.height), this.swap.texture, this.noGuiStyle))
+		GUI.Box(new Rect(this.topRight.offset.x + this.weapon.offset.x, this.topRight.offset.y + this.weapon.offset.y, this.weapon.texture.width, this.weapon.texture.height), this.weapon.texture, this.noGuiStyle);
+		if (GUI.Button(new Rect(this.topRight.offset.x + this.swap.offset.x, this.topRight.offset.y + this.swap.offset.y, this.swap.texture.width, this.swap.texture.height), this.swap.texture, this.noGuiStyle))
 		{
 			// Swapping is ignored while paused.
 			if (!this.isPaused)

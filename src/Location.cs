@@ -13,6 +13,6 @@ public class Location
 
 	public virtual void updateLocation()
 	{
-		this.offset = new Vector2(this.relativePosition.x * (float)Screen.width, this.relativePosition.y * (float)Screen.height);
+		this.offset = new Vector2(this.relativePosition.x * Screen.width, this.relativePosition.y * Screen.height);
 	}
 }

@@ -61,26 +61,26 @@ public class PauseMenu : MonoBehaviour
 		{
 			// Holds the full screen size, not half of it. All menu offsets are measured from the
 			// bottom-right corner.
-			this.screenCenter.x = (float)Screen.width;
-			this.screenCenter.y = (float)Screen.height;
+			this.screenCenter.x = Screen.width;
+			this.screenCenter.y = Screen.height;
 			// Darkens the whole screen before the menu is drawn over it, then resets the colour.
 			GUI.color = new Color(0.100000001f, 0.100000001f, 0.100000001f, 0.800000012f);
-			GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.darken.texture, ScaleMode.StretchToFill);
+			GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.darken.texture, ScaleMode.StretchToFill);
 			GUI.color = Color.white;
-			GUI.Box(new Rect(this.screenCenter.x - (float)this.menuBG.texture.width, this.screenCenter.y - (float)this.menuBG.texture.height, (float)this.menuBG.texture.width, (float)this.menuBG.texture.height), this.menuBG.texture, this.noGuiStyle);
+			GUI.Box(new Rect(this.screenCenter.x - this.menuBG.texture.width, this.screenCenter.y - this.menuBG.texture.height, this.menuBG.texture.width, this.menuBG.texture.height), this.menuBG.texture, this.noGuiStyle);
 			if (!this.modeConfirm)
 			{
-				if (GUI.Button(new Rect(this.screenCenter.x + this.resume.offset.x, this.screenCenter.y + this.resume.offset.y, (float)this.resume.texture.width, (float)this.resume.texture.height), this.resume.texture, this.noGuiStyle))
+				if (GUI.Button(new Rect(this.screenCenter.x + this.resume.offset.x, this.screenCenter.y + this.resume.offset.y, this.resume.texture.width, this.resume.texture.height), this.resume.texture, this.noGuiStyle))
 				{
 					NotificationCenter.DefaultCenter().PostNotification(this, "Unpause");
 					this.activated = false;
 				}
-				if (GUI.Button(new Rect(this.screenCenter.x + this.startOver.offset.x, this.screenCenter.y + this.startOver.offset.y, (float)this.startOver.texture.width, (float)this.startOver.texture.height), this.startOver.texture, this.noGuiStyle))
+				if (GUI.Button(new Rect(this.screenCenter.x + this.startOver.offset.x, this.screenCenter.y + this.startOver.offset.y, this.startOver.texture.width, this.startOver.texture.height), this.startOver.texture, this.noGuiStyle))
 				{
 					this.modeConfirm = true;
 					this.lastMenuChoice = "startOver";
 				}
-				if (GUI.Button(new Rect(this.screenCenter.x + this.mainMenu.offset.x, this.screenCenter.y + this.mainMenu.offset.y, (float)this.mainMenu.texture.width, (float)this.mainMenu.texture.height), this.mainMenu.texture, this.noGuiStyle))
+				if (GUI.Button(new Rect(this.screenCenter.x + this.mainMenu.offset.x, this.screenCenter.y + this.mainMenu.offset.y, this.mainMenu.texture.width, this.mainMenu.texture.height), this.mainMenu.texture, this.noGuiStyle))
 				{
 					this.modeConfirm = true;
 					this.lastMenuChoice = "mainMenu";
@@ -90,12 +90,12 @@ public class PauseMenu : MonoBehaviour
 			{
 				// Yes and No reuse the Resume and Main Menu slots, nudged by a pixel or two. The
 				// prompt sits in the Start Over slot.
-				if (GUI.Button(new Rect(this.screenCenter.x + this.resume.offset.x + 2f, this.screenCenter.y + this.resume.offset.y + 1f, (float)this.yes.texture.width, (float)this.yes.texture.height), this.yes.texture, this.noGuiStyle))
+				if (GUI.Button(new Rect(this.screenCenter.x + this.resume.offset.x + 2f, this.screenCenter.y + this.resume.offset.y + 1f, this.yes.texture.width, this.yes.texture.height), this.yes.texture, this.noGuiStyle))
 				{
 					this.RunCommand(this.lastMenuChoice);
 				}
-				GUI.Box(new Rect(this.screenCenter.x + this.startOver.offset.x + 1f, this.screenCenter.y + this.startOver.offset.y + 1f, (float)this.confirm.texture.width, (float)this.confirm.texture.height), this.confirm.texture, this.noGuiStyle);
-				if (GUI.Button(new Rect(this.screenCenter.x + this.mainMenu.offset.x + 1f, this.screenCenter.y + this.mainMenu.offset.y + 1f, (float)this.no.texture.width, (float)this.no.texture.height), this.no.texture, this.noGuiStyle))
+				GUI.Box(new Rect(this.screenCenter.x + this.startOver.offset.x + 1f, this.screenCenter.y + this.startOver.offset.y + 1f, this.confirm.texture.width, this.confirm.texture.height), this.confirm.texture, this.noGuiStyle);
+				if (GUI.Button(new Rect(this.screenCenter.x + this.mainMenu.offset.x + 1f, this.screenCenter.y + this.mainMenu.offset.y + 1f, this.no.texture.width, this.no.texture.height), this.no.texture, this.noGuiStyle))
 				{
 					this.modeConfirm = false;
 				}

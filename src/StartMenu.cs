@@ -33,8 +33,8 @@ public class StartMenu : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		// Limited to 35 characters. The name is saved under "curPlayerName" and reloaded in Awake.
-		this.playerName = GUI.TextField(new Rect((float)(Screen.width / 2), (float)(Screen.height / 2 - 90), 200f, 20f), this.playerName, 35);
-		if (GUI.Button(new Rect((float)(Screen.width / 2), (float)(Screen.height / 2 - 50), 200f, 100f), this.startButtonTxt))
+		this.playerName = GUI.TextField(new Rect(Screen.width / 2, Screen.height / 2 - 90, 200f, 20f), this.playerName, 35);
+		if (GUI.Button(new Rect(Screen.width / 2, Screen.height / 2 - 50, 200f, 100f), this.startButtonTxt))
 		{
 			// A GameController surviving from a previous game is destroyed so the new level starts
 			// from a fresh state. The highscore path keeps it.
@@ -45,7 +45,7 @@ public class StartMenu : MonoBehaviour
 			}
 			this.saveAndLoad(this.startLevel);
 		}
-		if (GUI.Button(new Rect((float)(Screen.width / 2), (float)(Screen.height / 2 + 50), 200f, 100f), this.highscoreButtonTxt))
+		if (GUI.Button(new Rect(Screen.width / 2, Screen.height / 2 + 50, 200f, 100f), this.highscoreButtonTxt))
 		{
 			this.saveAndLoad(this.highscoreScene);
 		}
