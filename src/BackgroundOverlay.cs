@@ -25,7 +25,7 @@ public class BackgroundOverlay : MonoBehaviour
 
 	public virtual void Start()
 	{
-		base.useGUILayout = false;
+		this.useGUILayout = false;
 		NotificationCenter.DefaultCenter().AddObserver(this, "Pause");
 		NotificationCenter.DefaultCenter().AddObserver(this, "Unpause");
 		NotificationCenter.DefaultCenter().AddObserver(this, "GameOver");
@@ -73,10 +73,9 @@ public class BackgroundOverlay : MonoBehaviour
 	{
 		float scaleX = Screen.width / this.native_width;
 		float scaleY = Screen.height / this.native_height;
-		GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(scaleX, scaleY, 1f));
-		float alpha = this.GUIalpha;
+		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(scaleX, scaleY, 1f));
 		Color color = GUI.color;
-		GUI.color = new Color(color.r, color.g, color.b, alpha);
+		GUI.color = new Color(color.r, color.g, color.b, this.GUIalpha);
 		// Offset marks the texture's bottom-right corner. An offset of (300,800) with a 200x200
 		// texture draws at (100,600).
 		GUI.Box(new Rect(this.location.offset.x + this.background.offset.x - this.background.texture.width, this.location.offset.y + this.background.offset.y - this.background.texture.height, this.background.texture.width, this.background.texture.height), this.background.texture, this.noGuiStyle);
@@ -84,6 +83,6 @@ public class BackgroundOverlay : MonoBehaviour
 
 	public virtual void Main()
 	{
-		this.joystick = (Joystick_mod)base.GetComponent(typeof(Joystick_mod));
+		this.joystick = (Joystick_mod)this.GetComponent(typeof(Joystick_mod));
 	}
 }

@@ -145,7 +145,6 @@ animation.CrossFade("reload");
 
 public virtual void  GameOver ( Notification notification  ){
 
-Component cnf = (Component) notification.sender;
 // Stopping everything first keeps running or aim clips from blending into the death pose.
 animation.Stop();
 death.weight = 1;

@@ -318,7 +318,6 @@ public virtual void moveAndRotateToThis(Vector3 targetPosition, float rotationMu
 	if(targetPosition-thisPosition != Vector3.zero)
 		lookRot = Quaternion.LookRotation(targetPosition-thisPosition,Vector3.up);
 	thisTrans.rotation = Quaternion.Slerp(thisTrans.rotation, lookRot,Time.deltaTime * rotationMultiplier);
-	Quaternion bRot = Quaternion.Euler(0,thisTrans.rotation.y,0);
 }
 
 public virtual void Die() {	

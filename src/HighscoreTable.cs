@@ -28,7 +28,7 @@ public class HighscoreTable : MonoBehaviour
 
 	public int[] kills = new int[10];
 
-	public Vector2 center = default(Vector2);
+	public Vector2 center;
 
 	public GameObject gameStateObj;
 
@@ -106,12 +106,11 @@ public class HighscoreTable : MonoBehaviour
 			}
 			this.InitializeKeys();
 		}
-		iPhoneKeyboard obj = this.keyboard;
 		// Once opened, the keyboard stays set. Its text is rewritten to the new row's key every
 		// frame, so later edits are kept too.
-		if (obj != null)
+		if (this.keyboard != null)
 		{
-			this.names[this.newScorePosition] = obj.text;
+			this.names[this.newScorePosition] = this.keyboard.text;
 			PlayerPrefs.SetString(this.beginning + this.newScorePosition + "name", this.names[this.newScorePosition]);
 			this.enteredName = true;
 		}
@@ -120,7 +119,7 @@ public class HighscoreTable : MonoBehaviour
 			// Layout is authored for 1280x820. A 2560x1640 screen gives a scale of 2 on both axes.
 			float scaleX = Screen.width / this.native_width;
 			float scaleY = Screen.height / this.native_height;
-			GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(scaleX, scaleY, 1f));
+			GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(scaleX, scaleY, 1f));
 			// Row 0 keeps its own colour even when the new score lands there. Only rows below it
 			// pulse.
 			if (index == 0)
@@ -133,7 +132,7 @@ public class HighscoreTable : MonoBehaviour
 			}
 			else
 			{
-				GUI.color = new Color(1f, 1f, 1f, 1f);
+				GUI.color = Color.white;
 			}
 			GUI.Box(new Rect(this.center.x + this.namesOffset.x, this.center.y + this.namesOffset.y + index * this.heightOffset, 220f, 40f), this.names[index], this.textGuiStyle);
 			GUI.Box(new Rect(this.center.x + this.roundsOffset.x, this.center.y + this.roundsOffset.y + index * this.heightOffset, 100f, 40f), this.rounds[index].ToString(), this.textGuiStyle);

@@ -44,7 +44,7 @@ public class HudController : MonoBehaviour
 
 	public virtual void Start()
 	{
-		base.useGUILayout = false;
+		this.useGUILayout = false;
 		// References set in the inspector win. Otherwise they are found by the GameController tag
 		// and the "Player" object name.
 		if (!gameState)
@@ -95,10 +95,9 @@ public class HudController : MonoBehaviour
 	{
 		float scaleX = Screen.width / this.native_width;
 		float scaleY = Screen.height / this.native_height;
-		GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(scaleX, scaleY, 1f));
-		float alpha = this.GUIalpha;
+		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(scaleX, scaleY, 1f));
 		Color color = GUI.color;
-		GUI.color = new Color(color.r, color.g, color.b, alpha);
+		GUI.color = new Color(color.r, color.g, color.b, this.GUIalpha);
 		if (GUI.Button(new Rect(this.pauseBtn.offset.x, this.pauseBtn.offset.y, this.pauseBtn.texture.width, this.pauseBtn.texture.height), this.pauseBtn.texture, this.noGuiStyle))
 		{
 			// The button toggles. The first press posts Pause and dims, and the second press posts
@@ -135,7 +134,7 @@ public class HudController : MonoBehaviour
 			if (!this.isPaused)
 			{
 				// Alternates between the two offsets. Any other offset snaps to weapon1Offset.
-				this.weapon.offset = ((!(this.weapon.offset == this.weapon1Offset)) ? this.weapon1Offset : this.weapon2Offset);
+				this.weapon.offset = (this.weapon.offset == this.weapon1Offset) ? this.weapon2Offset : this.weapon1Offset;
 				this.swap.nextTexture();
 				this.weapon.nextTexture();
 				// Both notifications go out so the active and holstered weapons stay opposite.

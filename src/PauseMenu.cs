@@ -64,7 +64,7 @@ public class PauseMenu : MonoBehaviour
 			this.screenCenter.x = Screen.width;
 			this.screenCenter.y = Screen.height;
 			// Darkens the whole screen before the menu is drawn over it, then resets the colour.
-			GUI.color = new Color(0.100000001f, 0.100000001f, 0.100000001f, 0.800000012f);
+			GUI.color = new Color(0.1f, 0.1f, 0.1f, 0.8f);
 			GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.darken.texture, ScaleMode.StretchToFill);
 			GUI.color = Color.white;
 			GUI.Box(new Rect(this.screenCenter.x - this.menuBG.texture.width, this.screenCenter.y - this.menuBG.texture.height, this.menuBG.texture.width, this.menuBG.texture.height), this.menuBG.texture, this.noGuiStyle);
