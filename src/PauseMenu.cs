@@ -29,7 +29,7 @@ public class PauseMenu : MonoBehaviour
 
 	public TextureGUI confirm = new TextureGUI();
 
-	private Vector2 screenCenter;
+	private Vector2 bottomRight;
 
 	private bool activated;
 
@@ -59,28 +59,27 @@ public class PauseMenu : MonoBehaviour
 	{
 		if (this.activated)
 		{
-			// Holds the full screen size, not half of it. All menu offsets are measured from the
-			// bottom-right corner.
-			this.screenCenter.x = Screen.width;
-			this.screenCenter.y = Screen.height;
+			// All menu offsets are measured from the bottom-right corner.
+			this.bottomRight.x = Screen.width;
+			this.bottomRight.y = Screen.height;
 			// Darkens the whole screen before the menu is drawn over it, then resets the colour.
 			GUI.color = new Color(0.1f, 0.1f, 0.1f, 0.8f);
 			GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.darken.texture, ScaleMode.StretchToFill);
 			GUI.color = Color.white;
-			GUI.Box(new Rect(this.screenCenter.x - this.menuBG.texture.width, this.screenCenter.y - this.menuBG.texture.height, this.menuBG.texture.width, this.menuBG.texture.height), this.menuBG.texture, this.noGuiStyle);
+			GUI.Box(new Rect(this.bottomRight.x - this.menuBG.texture.width, this.bottomRight.y - this.menuBG.texture.height, this.menuBG.texture.width, this.menuBG.texture.height), this.menuBG.texture, this.noGuiStyle);
 			if (!this.modeConfirm)
 			{
-				if (GUI.Button(new Rect(this.screenCenter.x + this.resume.offset.x, this.screenCenter.y + this.resume.offset.y, this.resume.texture.width, this.resume.texture.height), this.resume.texture, this.noGuiStyle))
+				if (GUI.Button(new Rect(this.bottomRight.x + this.resume.offset.x, this.bottomRight.y + this.resume.offset.y, this.resume.texture.width, this.resume.texture.height), this.resume.texture, this.noGuiStyle))
 				{
 					NotificationCenter.DefaultCenter().PostNotification(this, "Unpause");
 					this.activated = false;
 				}
-				if (GUI.Button(new Rect(this.screenCenter.x + this.startOver.offset.x, this.screenCenter.y + this.startOver.offset.y, this.startOver.texture.width, this.startOver.texture.height), this.startOver.texture, this.noGuiStyle))
+				if (GUI.Button(new Rect(this.bottomRight.x + this.startOver.offset.x, this.bottomRight.y + this.startOver.offset.y, this.startOver.texture.width, this.startOver.texture.height), this.startOver.texture, this.noGuiStyle))
 				{
 					this.modeConfirm = true;
 					this.lastMenuChoice = "startOver";
 				}
-				if (GUI.Button(new Rect(this.screenCenter.x + this.mainMenu.offset.x, this.screenCenter.y + this.mainMenu.offset.y, this.mainMenu.texture.width, this.mainMenu.texture.height), this.mainMenu.texture, this.noGuiStyle))
+				if (GUI.Button(new Rect(this.bottomRight.x + this.mainMenu.offset.x, this.bottomRight.y + this.mainMenu.offset.y, this.mainMenu.texture.width, this.mainMenu.texture.height), this.mainMenu.texture, this.noGuiStyle))
 				{
 					this.modeConfirm = true;
 					this.lastMenuChoice = "mainMenu";
@@ -90,12 +89,12 @@ public class PauseMenu : MonoBehaviour
 			{
 				// Yes and No reuse the Resume and Main Menu slots, nudged by a pixel or two. The
 				// prompt sits in the Start Over slot.
-				if (GUI.Button(new Rect(this.screenCenter.x + this.resume.offset.x + 2f, this.screenCenter.y + this.resume.offset.y + 1f, this.yes.texture.width, this.yes.texture.height), this.yes.texture, this.noGuiStyle))
+				if (GUI.Button(new Rect(this.bottomRight.x + this.resume.offset.x + 2f, this.bottomRight.y + this.resume.offset.y + 1f, this.yes.texture.width, this.yes.texture.height), this.yes.texture, this.noGuiStyle))
 				{
 					this.RunCommand(this.lastMenuChoice);
 				}
-				GUI.Box(new Rect(this.screenCenter.x + this.startOver.offset.x + 1f, this.screenCenter.y + this.startOver.offset.y + 1f, this.confirm.texture.width, this.confirm.texture.height), this.confirm.texture, this.noGuiStyle);
-				if (GUI.Button(new Rect(this.screenCenter.x + this.mainMenu.offset.x + 1f, this.screenCenter.y + this.mainMenu.offset.y + 1f, this.no.texture.width, this.no.texture.height), this.no.texture, this.noGuiStyle))
+				GUI.Box(new Rect(this.bottomRight.x + this.startOver.offset.x + 1f, this.bottomRight.y + this.startOver.offset.y + 1f, this.confirm.texture.width, this.confirm.texture.height), this.confirm.texture, this.noGuiStyle);
+				if (GUI.Button(new Rect(this.bottomRight.x + this.mainMenu.offset.x + 1f, this.bottomRight.y + this.mainMenu.offset.y + 1f, this.no.texture.width, this.no.texture.height), this.no.texture, this.noGuiStyle))
 				{
 					this.modeConfirm = false;
 				}
